@@ -1,0 +1,11 @@
+using UnityEngine;
+
+/// <summary>
+/// Holds no behaviour; Start is empty.
+/// </summary>
+public class GUIManager : MonoBehaviour
+{
+	void Start ()
+    {
+    }
+}
