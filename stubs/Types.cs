@@ -85,13 +85,20 @@ namespace UnityEngine
     /// <summary>Saved in a file, one "key=value" a line, so a restart keeps them.</summary>
     public static class PlayerPrefs
     {
-        public static string path = Path.Combine(AppContext.BaseDirectory, "PlayerPrefs.txt");
+        static string file = Path.Combine(AppContext.BaseDirectory, "PlayerPrefs.txt");
         internal static Dictionary<string, int> values;
+
+        /// <summary>The file; pointing it elsewhere reads that file from then on.</summary>
+        public static string path
+        {
+            get { return file; }
+            set { file = value; values = null; }
+        }
 
         static Dictionary<string, int> Values()
         {
-            return values ??= File.Exists(path)
-                ? File.ReadAllLines(path).Select(l => l.Split('=')).ToDictionary(p => p[0], p => int.Parse(p[1], CultureInfo.InvariantCulture))
+            return values ??= File.Exists(file)
+                ? File.ReadAllLines(file).Select(l => l.Split('=')).ToDictionary(p => p[0], p => int.Parse(p[1], CultureInfo.InvariantCulture))
                 : new Dictionary<string, int>();
         }
 
@@ -100,7 +107,7 @@ namespace UnityEngine
         public static void SetInt(string key, int value)
         {
             Values()[key] = value;
-            File.WriteAllLines(path, values.Select(p => p.Key + "=" + p.Value));
+            File.WriteAllLines(file, values.Select(p => p.Key + "=" + p.Value));
         }
     }
 
