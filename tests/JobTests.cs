@@ -116,15 +116,10 @@ public class JobTests : Play
         Tap(new Vector3(6, 0));
         Run("wait 0.3");
         Assert.False(On("tEndless0"));
-        for (int miss = 0; miss < 2; miss++)
-        {
-            Tap(new Vector3(-3, 3));
-            Run("wait 0.3");
-        }
+        Miss(2);
         Assert.True(On("tEndless0") && On("tEndless1"));
         Assert.False(On("tEndless2") || Active("WinGameOver"));
-        Tap(new Vector3(-3, 3));
-        Run("wait 0.3");
+        Miss(1);
         Assert.True(On("tEndless2"));
         Assert.True(Active("WinGameOver"));
         Assert.DoesNotContain("[audio] shoot", Tap(new Vector3(6, 0)));
@@ -143,12 +138,9 @@ public class JobTests : Play
         Assert.False(bird.GetComponent<Rigidbody2D>().isKinematic);
         Assert.Equal("0", Text("txtScore"));
         Assert.True(On("tBonus0"));
-        for (int arrow = 1; arrow < 5; arrow++)
-        {
-            Assert.False(Active("WinGameOver"));
-            Tap(new Vector3(-3, 3));
-            Run("wait 0.3");
-        }
+        Miss(3);
+        Assert.False(Active("WinGameOver"));
+        Miss(1);
         Assert.True(On("tBonus4"));
         Assert.True(Active("WinGameOver"));
         float y = Find("target").transform.position.y;
@@ -164,12 +156,11 @@ public class JobTests : Play
         Assert.Equal(3, Engine.objects.Count(g => g.name == "Bird(Clone)"));
         Run("tap 0 0");
         Assert.False(Active("target"));
-        for (int arrow = 0; arrow < 5; arrow++)
-        {
-            Assert.False(Active("WinGameOver"));
-            Tap(new Vector3(6, 0));
-            Run("wait 0.3");
-        }
+        Tap(new Vector3(6, 0));
+        Run("wait 0.3");
+        Miss(3);
+        Assert.False(Active("WinGameOver"));
+        Miss(1);
         Assert.Equal("0", Text("txtScore"));
         Assert.True(Active("WinGameOver"));
     }
@@ -181,13 +172,8 @@ public class JobTests : Play
         for (int round = 1; round <= 2; round++)
         {
             Run("tap 0 0");
-            string ended = "";
-            for (int miss = 0; miss < 3; miss++)
-            {
-                ended = Tap(new Vector3(-3, 3)) + Run("wait 0.3");
-            }
+            Assert.DoesNotContain("[ads] ", Miss(3));
             Assert.True(Active("WinGameOver"));
-            Assert.DoesNotContain("[ads] ", ended);
             Assert.Equal(round == 2, Run("wait 1.1").Contains("[ads] "));
             if (round == 1)
             {

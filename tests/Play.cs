@@ -50,6 +50,17 @@ public abstract class Play : IDisposable
         return Run(string.Format(CultureInfo.InvariantCulture, "tap {0:R} {1:R}", point.x, point.y));
     }
 
+    /// <summary>Shoots at the empty sky, away from the birds and the target, and lets each arrow land.</summary>
+    protected string Miss(int arrows)
+    {
+        string said = "";
+        for (int i = 0; i < arrows; i++)
+        {
+            said += Tap(new Vector3(-3, 3)) + Run("wait 0.3");
+        }
+        return said;
+    }
+
     /// <summary>From a fresh start, through the main menu and the mode chooser, to a round of a mode that waits for its first tap.</summary>
     protected void StartGame(string modeButton)
     {

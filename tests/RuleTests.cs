@@ -44,21 +44,13 @@ public class RuleTests : Play
             Run("tap 0 0");
             Tap(new Vector3(hit, 0));
             Run("wait 0.3");
-            for (int miss = 0; miss < 3; miss++)
-            {
-                Tap(new Vector3(-3, 3));
-                Run("wait 0.3");
-            }
+            Miss(3);
             Assert.Equal(best, Text("txtBest"));
             Run("click btPlay", "wait 0.9");
         }
         StartGame("btEndless");
         Run("tap 0 0");
-        for (int miss = 0; miss < 3; miss++)
-        {
-            Tap(new Vector3(-3, 3));
-            Run("wait 0.3");
-        }
+        Miss(3);
         Assert.Equal("Best : 10", Text("txtBest"));
         Assert.Equal(10, PlayerPrefs.GetInt("bestEndless"));
     }
