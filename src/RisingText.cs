@@ -23,14 +23,15 @@ public class RisingText : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        // Start runs after setup when setup is called right after creation, so these defaults
-        // overwrite setup's rise speed and life loss.
         this.transform.localPosition += new Vector3(-0.5f, 0, 0);
         alpha = 1.0f;
         cam= GameObject.Find("Main Camera").GetComponent<Camera>();
         // Backup options if we dont use Setup method
-        crds_delta = new Vector3(0, 1, 0);
-        life_loss = 0.5f;
+        if (life_loss == 0)
+        {
+            crds_delta = new Vector3(0, 1, 0);
+            life_loss = 0.5f;
+        }
         // Sorting order 100 draws the number above sprites with lower orders.
         GetComponent<MeshRenderer>().sortingOrder = 100;
     }

@@ -71,6 +71,13 @@ public class JobTests : Play
         Assert.Contains("[audio] hit", Run("wait 0.3"));
         Assert.Equal("10", Text("txtScore"));
         Assert.Equal("10", Find("RisingText(Clone)").GetComponent<TextMesh>().text);
+        var number = Object.Instantiate(Find("RisingText(Clone)").GetComponent<RisingText>());
+        number.setup(3, 1, 2);
+        float from = number.transform.position.y;
+        Run("wait 0.5");
+        Assert.InRange(number.transform.position.y - from, 0.9f, 1.1f);
+        Run("wait 0.55");
+        Assert.True(number == null);
 
         var bird = Find("Bird(Clone)");
         Tap(bird.transform.position);
