@@ -46,17 +46,25 @@ public class ElriDexHelper : MonoBehaviour
    
 
     /// <summary>
-    /// The Android links are opened on every platform; the App Store fields are never read.
+    /// The App Store links on iOS, the Android links elsewhere.
     /// </summary>
     public void Rate()
     {
+        #if UNITY_IPHONE
+        Application.OpenURL(appStoreRateUs);
+        #else
         Application.OpenURL(androidDefaulRateUs);
+        #endif
     }
 
 
     public void Like()
     {
+        #if UNITY_IPHONE
+        Application.OpenURL(appStoreLikeUs);
+        #else
         Application.OpenURL(androidLikeUs);
+        #endif
     }
 
 	public void CrossPromotion ()
