@@ -11,6 +11,7 @@ public class Bird : MonoBehaviour
     Tweener t;
     private List<Vector2> l;
     public static int numFlapSound = 0;
+    private bool flapSlot;
     void Start()
     {
         // Random.Range with int arguments excludes the max, so x is 3..5 and y is -1..1.
@@ -77,9 +78,22 @@ public class Bird : MonoBehaviour
             PlayBirdCoin();
 
         }
-        // Frees a flap slot so another bird can play its flap.
-        numFlapSound--;
+        // Frees this bird's flap slot, if it took one, so another bird can play its flap.
+        if (flapSlot)
+        {
+            flapSlot = false;
+            numFlapSound--;
+        }
 
+    }
+
+    // A bird destroyed before it dies, at the Cube or with its scene, frees its flap slot too.
+    void OnDestroy()
+    {
+        if (flapSlot)
+        {
+            numFlapSound--;
+        }
     }
 
     private void OnTriggerEnter2D(Collider2D other)
@@ -111,6 +125,7 @@ public class Bird : MonoBehaviour
         if (numFlapSound<2)
         {
         numFlapSound++;
+        flapSlot = true;
 
         playerBird.Play();
         }
