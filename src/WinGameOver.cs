@@ -78,6 +78,7 @@ public class WinGameOver : MonoBehaviour
         float x = Random.Range(-500, 500);
         float y = Random.Range(-600, -400);
         arrow.SetActive(true);
+        arrowHead.SetActive(true);
         arrow.transform.localPosition = new Vector3(x, y, 0);
         // Unsigned angle from +x; since the arrow starts below the target it points upward.
         Vector2 dir = target.position - arrow.transform.position;
