@@ -501,6 +501,7 @@ public class Ads : MonoBehaviour
 
     IEnumerator _DelayShowCrossPromotionAds()
     {
+        countTryCrossPromotion = 0;
         while (!ChartboostSDK.Chartboost.hasInterstitial(ChartboostSDK.CBLocation.Default))
         {
             countTryCrossPromotion++;
@@ -540,7 +541,7 @@ public class Ads : MonoBehaviour
 		// Register for ad events.
 		bannerView.OnAdLoaded += HandleAdLoaded;
 		bannerView.OnAdFailedToLoad += HandleAdFailedToLoad;
-		bannerView.OnAdLoaded += HandleAdOpened;
+		bannerView.OnAdOpening += HandleAdOpened;
 		bannerView.OnAdClosed += HandleAdClosed;
 		bannerView.OnAdLeavingApplication += HandleAdLeftApplication;
 
