@@ -66,10 +66,7 @@ public class WinMain : MonoBehaviour {
         arrow.SetActive(true);
         arrow.transform.localPosition = new Vector3(x, y, 0);
         Vector2 dir = target.position - arrow.transform.position;
-        var dir2 = new Vector2(1, 0);
-
-
-        float angle = Vector2.Angle(dir, dir2);
+        float angle = Vector2.Angle(dir, Vector2.right);
         AudioManager.Instance.PlayShoot();
         arrow.transform.rotation = Quaternion.Euler(0, 0, angle);
         Tweener t = arrow.transform.DOMove(target.position, 0.3f)
