@@ -61,10 +61,8 @@ public class WinGameOver : MonoBehaviour
     {
         txtBest.text = "Best : " + best;
 
-        int spriteTemp = Random.Range(0, bags.Length);
-        int spriteTemp2 = Random.Range(0, bows.Length);
-        bag.GetComponent<Image>().sprite = bags[spriteTemp];
-        bow.GetComponent<Image>().sprite = bows[spriteTemp2];
+        bag.GetComponent<Image>().sprite = bags[Random.Range(0, bags.Length)];
+        bow.GetComponent<Image>().sprite = bows[Random.Range(0, bows.Length)];
     }
     public void Show()
     {
