@@ -134,10 +134,9 @@ public class Ads : MonoBehaviour
 		} else if (Advertisement.isInitialized) {
 			Debug.Log ("Unity Ads is already initialized.");
 		} else {
-			Debug.Log (string.Format ("Initialize Unity Ads using Game ID {0} with Test Mode {1}.", new object[] {
+			Debug.Log (string.Format ("Initialize Unity Ads using Game ID {0} with Test Mode {1}.",
 				gameId,
-				(!enableTestMode) ? "disabled" : "enabled"
-			}));
+				(!enableTestMode) ? "disabled" : "enabled"));
 			Advertisement.Initialize (gameId, enableTestMode);
 		}
 
