@@ -9,7 +9,7 @@ public class Bird : MonoBehaviour
     DOTweenPath path;
     Vector3 pos;
     Tweener t;
-    private List<Vector2> l;
+    private List<Vector2> grid;
     public static int numFlapSound = 0;
     private bool flapSlot;
     void Start()
@@ -17,17 +17,17 @@ public class Bird : MonoBehaviour
         // Random.Range with int arguments excludes the max, so x is 3..5 and y is -1..1.
         transform.position = new Vector3(Random.Range(3, 6), Random.Range(-1, 2));
         // Grid of 5 x 5 = 25 candidate waypoints, x 0..4 and y -2..2.
-        l = new List<Vector2>(25);
+        grid = new List<Vector2>(25);
         for (int i = 0; i < 5; i++)
             for (int j = -2; j < 3; j++)
-                l.Add(new Vector2(i, j));
+                grid.Add(new Vector2(i, j));
         points = new List<Vector3>(4);
         // Removing each pick from the grid keeps the four waypoints distinct.
         for (int i = 0; i < 4; i++)
         {
-            int rand = Random.Range(0, l.Count);
-            points.Add(l[rand]);
-            l.RemoveAt(rand);
+            int rand = Random.Range(0, grid.Count);
+            points.Add(grid[rand]);
+            grid.RemoveAt(rand);
         }
         // Three seconds per leg; Yoyo with -1 loops runs the path forward and back forever.
         t=transform.DOPath(points.ToArray(), 3, PathType.CatmullRom,PathMode.Full3D)
