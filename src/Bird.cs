@@ -78,20 +78,22 @@ public class Bird : MonoBehaviour
             PlayBirdCoin();
 
         }
-        // Frees this bird's flap slot, if it took one, so another bird can play its flap.
-        if (flapSlot)
-        {
-            flapSlot = false;
-            numFlapSound--;
-        }
+        FreeFlapSlot();
 
     }
 
     // A bird destroyed before it dies, at the Cube or with its scene, frees its flap slot too.
     void OnDestroy()
     {
+        FreeFlapSlot();
+    }
+
+    // Frees this bird's flap slot, if it took one, so another bird can play its flap.
+    void FreeFlapSlot()
+    {
         if (flapSlot)
         {
+            flapSlot = false;
             numFlapSound--;
         }
     }
